@@ -1,0 +1,5 @@
+using UnityEngine;
+using eeGames.Widget;
+    public class DollLine : MonoBehaviour
+    {
+    }

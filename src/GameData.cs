@@ -1,0 +1,8 @@
+using UnityEngine;
+using DG.Tweening;
+    /// <summary>
+    /// Has no members, so attaching it adds no behaviour.
+    /// </summary>
+    public class GameData: MonoBehaviour
+    {
+    }

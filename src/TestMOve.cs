@@ -1,0 +1,112 @@
+using UnityEngine;
+using System.Collections;
+
+public class TestMOve : MonoBehaviour
+{
+
+
+    
+    public Transform target;
+
+    Transform self;
+
+    // Use this for initialization
+    void Start()
+    {
+        self = transform;
+    }
+
+    // Update is called once per frame
+
+    void Update()
+    {
+        // Slides right at one unit per second in local space every frame.
+        self.Translate(new Vector3(Time.deltaTime * 1, 0, 0));
+    }
+
+
+
+    public void startMove()
+    {
+
+
+
+    }
+
+
+    /// <summary>
+    /// Moves to the target along world X, then Z, or Z then X, one axis at a time at one unit per
+    /// second.
+    /// </summary>
+    IEnumerator moveTwoSingleDirection(Transform targetTransform, Transform selfTransform, bool moveXFirst = true )
+    {
+        Vector3 moveVec = targetTransform.position - selfTransform.position;
+
+
+        float offsetX = Vector3.Dot(moveVec, new Vector3(1, 0, 0));
+
+        float offsetZ = Vector3.Dot(moveVec, new Vector3(0, 0, 1));
+
+        if (moveXFirst)
+        {
+            float _moveDistance = 0;
+
+            while (_moveDistance <= Mathf.Abs(offsetX))
+            {
+                // The distance adds deltaTime squared while the move uses deltaTime, so the
+                // counted distance grows far slower than the real move. At 60 fps the step is 1/60
+                // while the count rises about 1/3600.
+                _moveDistance += (new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0).magnitude) * Time.deltaTime;
+
+                selfTransform.Translate(new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0));
+
+                yield return null;
+            }
+
+            _moveDistance = 0;
+
+
+            while (_moveDistance <= Mathf.Abs(offsetZ))
+            {
+                _moveDistance += (new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)).magnitude) * Time.deltaTime;
+
+                selfTransform.Translate(new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)));
+
+                yield return null;
+            }
+        }
+        else
+        {
+            float _moveDistance = 0;
+
+            while (_moveDistance <= Mathf.Abs(offsetZ))
+            {
+                // In this branch the local forward and right axes are used, and the count grows by
+                // deltaTime per frame.
+                _moveDistance += (selfTransform.forward.magnitude) * Time.deltaTime;
+
+                selfTransform.Translate(selfTransform.forward * Time.deltaTime * (offsetZ > 0 ? 1 : -1));
+
+                yield return null;
+            }
+
+            _moveDistance = 0;
+
+
+            while (_moveDistance <= Mathf.Abs(offsetX))
+            {
+                _moveDistance += (selfTransform.right.magnitude) * Time.deltaTime;
+
+                selfTransform.Translate(selfTransform.right * Time.deltaTime * (offsetX > 0 ? 1 : -1));
+
+                yield return null;
+            }
+
+        }
+
+
+    }
+
+
+
+}
