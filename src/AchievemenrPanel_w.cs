@@ -170,6 +170,7 @@ public class AchievemenrPanel_w : Widget
 
     public void refreshDolls()
     {
+        initDolls();
     }
 
 

@@ -63,6 +63,24 @@ public class ClipBuyInstall : ZallalinComponent {
 	}
     
 	public override void BuySucceeded () {
-		
+		switch (colorIndex)
+		{
+			case 0:
+				MainData.Sington().GetUserData().clipColor1Unlock = 1;
+				break;
+			case 1:
+				MainData.Sington().GetUserData().clipColor2Unlock = 1;
+				break;
+			case 2:
+				MainData.Sington().GetUserData().clipColor3Unlock = 1;
+				break;
+			case 3:
+				MainData.Sington().GetUserData().clipColor4Unlock = 1;
+				break;
+			case 4:
+				MainData.Sington().GetUserData().clipColor5Unlock = 1;
+				break;
+		}
+		NotificationCenter.DefaultCenter.PostNotification(this, "initButtonState");
 	}
 }

@@ -65,10 +65,14 @@ public class CoinCount : MonoBehaviour {
             addMonetItemRecovery.transform.localScale = Vector3.zero;
 		if(moneyTex!=null)
     		moneyTex.text=nowCount.ToString();
-		recoveryIntervalTime=recoveryIntervalTimeSet=MainData.Sington().GetUserData().recoverCoinDuration;
+		recoveryIntervalTimeSet=MainData.Sington().GetUserData().recoverCoinDuration;
+		// recoveryCountTime is static and keeps the whole play time, so the next threshold is the next
+		// whole interval after it, and a scene change does not pay the same time again.
+		recoveryIntervalTime=recoveryCountTime-recoveryCountTime%recoveryIntervalTimeSet+recoveryIntervalTimeSet;
     }
 	void Update ()
     {
+    	addCoinRecovery();
     	if(nowCount!=MainData.Sington().GetUserData().money)
     	{
     		oldCount=nowCount;

@@ -28,6 +28,11 @@ public class DollItem : MonoBehaviour {
 		
 	}
 
+	// A tap on the doll selects it, and the claw goes to it.
+	void OnMouseDown () {
+		setSelect(true);
+	}
+
 	/// <summary>
 	/// Selecting a doll turns off direct control and asks for movement to be calculated; the
 	/// outline width is 0.02 when selected and 0 otherwise.

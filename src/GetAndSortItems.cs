@@ -106,7 +106,7 @@ public class GetAndSortItems : MonoBehaviour
 
     public void sortItems()
     {
-
+        testLists.Sort((a, b) => a.inndex.CompareTo(b.inndex));
 
     }
 

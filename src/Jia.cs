@@ -18,4 +18,14 @@ public class Jia : MonoBehaviour {
         j2.transform.localRotation = Quaternion.Euler(new Vector3(0, 120, angle));
         j3.transform.localRotation = Quaternion.Euler(new Vector3(0, 240, angle));
 	}
+
+	// Records what the claw's trigger touches, for Main to hold while it lifts.
+	void OnTriggerEnter (Collider other) {
+        if (!Main.objOnJia.Contains(other.gameObject))
+            Main.objOnJia.Add(other.gameObject);
+	}
+
+	void OnTriggerExit (Collider other) {
+        Main.objOnJia.Remove(other.gameObject);
+	}
 }

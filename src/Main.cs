@@ -246,9 +246,8 @@ public class Main : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks pointNum distinct spawn points. The exclusive upper bound Count - 1 means the last
-    /// point is never chosen. If pointNum is larger than the number of choosable points, the loop
-    /// never ends.
+    /// Picks pointNum distinct spawn points. If pointNum is larger than the number of points, the
+    /// loop never ends.
     /// </summary>
     List<GameObject> getRandomPoint(int pointNum, bool isSpecialPoint = false)
     {
@@ -258,7 +257,7 @@ public class Main : MonoBehaviour
 
         while (nowNum < pointNum)
         {
-            int pickindex = Random.Range(0, (pointList.Count - 1));
+            int pickindex = Random.Range(0, pointList.Count);
             if (resultList.Count > 0)
             {
                 if (!resultList.Contains(pointList[pickindex]))
@@ -334,14 +333,14 @@ public class Main : MonoBehaviour
                 neededDollKey.Add(item.Key);
             }
 
-            int randIndex = Random.Range(0, (DollsManager.Sington().currentSceneDollList.Count - 1));
+            int randIndex = Random.Range(0, DollsManager.Sington().currentSceneDollList.Count);
             Debug.Log("_nowNum:" + nowNum + "currentDollList:" + currentDollList.Count
                 + "_______" + DollsManager.Sington().currentSceneDollList[randIndex].Key +
                     (!neededDollKey.Contains(DollsManager.Sington().currentSceneDollList[randIndex].Key)));
 
-            // Random.Range(0, 1) with ints always returns 0, so any doll with gernateRate above 0
-            // passes. The loop retries until enough non-needed dolls are placed.
-            if (Random.Range(0, 1) < DollsManager.Sington().currentSceneDollList[randIndex].gernateRate &&
+            // A doll passes with the chance gernateRate. The loop retries until enough non-needed
+            // dolls are placed.
+            if (Random.Range(0f, 1f) < DollsManager.Sington().currentSceneDollList[randIndex].gernateRate &&
                 !neededDollKey.Contains(DollsManager.Sington().currentSceneDollList[randIndex].Key))
             {
                 GameObject obj = Instantiate((GameObject)Resources.Load("ClipDoll/" + DollsManager.Sington().currentSceneDollList[randIndex].dollResource)
@@ -871,6 +870,13 @@ public class Main : MonoBehaviour
     }
     void FreezeDolls(bool isfreez)
     {
+        foreach (GameObject item in currentDollList)
+        {
+            if (item && item.GetComponent<Rigidbody>())
+            {
+                item.GetComponent<Rigidbody>().constraints = isfreez ? RigidbodyConstraints.FreezeAll : RigidbodyConstraints.None;
+            }
+        }
     }
     bool freezeRotate = false;
     bool playLeftGuide = false;
@@ -1040,6 +1046,7 @@ public class Main : MonoBehaviour
     }
     public void goHome()
     {
+        TimeManager.scale = 1f;
         Loading.LoadScene("Cover");
     }
     bool isSelling = false;

@@ -154,8 +154,6 @@ public class SelectType1 : PageSelect,IPointerDownHandler ,IPointerUpHandler,IDr
                     item.SceneRepaint();
                 }
             }
-            // A flick page change never runs the scene and music update above, so nowScene can
-            // disagree with the shown page until the next page change.
             return;
         }
         else
@@ -198,6 +196,13 @@ public class SelectType1 : PageSelect,IPointerDownHandler ,IPointerUpHandler,IDr
         if(nowPage > maxPage-1)
         {
             nowPage = maxPage - 1;
+        }
+
+        // A flick that turned the page goes once more through the branch above, which sets the
+        // scene, the music and the scene items for it.
+        if (nowPage != oldPage)
+        {
+            OnEndDrag(eventData);
         }
     }
 

@@ -29,7 +29,7 @@ public class TestMOve : MonoBehaviour
     public void startMove()
     {
 
-
+        StartCoroutine(moveTwoSingleDirection(target, transform));
 
     }
 
@@ -53,10 +53,7 @@ public class TestMOve : MonoBehaviour
 
             while (_moveDistance <= Mathf.Abs(offsetX))
             {
-                // The distance adds deltaTime squared while the move uses deltaTime, so the
-                // counted distance grows far slower than the real move. At 60 fps the step is 1/60
-                // while the count rises about 1/3600.
-                _moveDistance += (new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0).magnitude) * Time.deltaTime;
+                _moveDistance += new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0).magnitude;
 
                 selfTransform.Translate(new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0));
 
@@ -68,7 +65,7 @@ public class TestMOve : MonoBehaviour
 
             while (_moveDistance <= Mathf.Abs(offsetZ))
             {
-                _moveDistance += (new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)).magnitude) * Time.deltaTime;
+                _moveDistance += new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)).magnitude;
 
                 selfTransform.Translate(new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)));
 
