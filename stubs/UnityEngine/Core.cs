@@ -210,7 +210,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; }
         public static void LoadLevel(string name)
         {
-            if (Host.scenes.ContainsKey(name)) Host.pendingLoad = name;
+            if (name != null && Host.scenes.ContainsKey(name)) Host.pendingLoad = name;
             else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
         }
     }
