@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -39,7 +40,7 @@ public static class Commands
     // Runs one typed command and the frames it takes.
     public static void Run(string line)
     {
-        string[] w = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        string[] w = Regex.Replace(line, @"(^|\s)#.*", "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         string rest = string.Join(" ", w.Skip(1));
         float[] n = w.Skip(1).Select(Number).ToArray();
