@@ -357,7 +357,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in live) if (m.started && Running(m)) Send(m, "Update", null);
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (c.done || !Running(c.owner)) { c.done = true; continue; }
+                if (c.done || c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
                 c.wait -= Time.deltaTime;
                 if (c.wait <= 0) Step(c);
             }
