@@ -142,7 +142,6 @@ public static class Commands
     static void Drag(GameObject go, float dx, float dy)
     {
         PointerEventData data = new PointerEventData { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
-        data.pressPosition = data.position;
         foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
         Host.Frame();
         int steps = Math.Max(1, (int)Math.Ceiling(Math.Max(Math.Abs(dx), Math.Abs(dy)) / 60f));

@@ -47,7 +47,6 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object obj) { Host.Destroy(obj); }
-        public static void Destroy(Object obj, float t) { Host.Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -163,7 +162,6 @@ namespace UnityEngine
                 if (!was && value && m != null && m.awoken && gameObject.activeInHierarchy) Host.Send(m, "OnEnable", null);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public partial class MonoBehaviour : Behaviour
@@ -177,7 +175,6 @@ namespace UnityEngine
             if (!c.done) Host.coroutines.Add(c);
             return c;
         }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines.Where(x => x.owner == (object)this)) c.done = true; }
     }
 
@@ -201,7 +198,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
     }
 
@@ -252,9 +248,7 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key); }
 
@@ -343,7 +337,6 @@ namespace UnityEngine
             Time.deltaTime = frameTime * Time.timeScale;
             Time.realtimeSinceStartup += frameTime;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             MonoBehaviour[] live = Live();
             foreach (MonoBehaviour m in live)
             {

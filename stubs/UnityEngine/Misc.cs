@@ -15,7 +15,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() { values.Clear(); }
     }
 
@@ -23,7 +22,6 @@ namespace UnityEngine
     {
         static string Text(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }
     }
 

@@ -22,7 +22,7 @@ namespace UnityEngine
         }
     }
     public partial class BoxCollider : Collider { }
-    public partial class MeshCollider : Collider { public bool convex; }
+    public partial class MeshCollider : Collider { }
 
     public enum RigidbodyConstraints
     {
@@ -36,7 +36,6 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints constraints;
         public Vector3 velocity;
-        public float mass = 1f;
     }
 
     public static partial class Physics
