@@ -9,7 +9,6 @@ public class NotificationCenter
     {
         public Component sender;
         public string name;
-        public object data;
     }
 
     static NotificationCenter center;

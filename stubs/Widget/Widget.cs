@@ -27,7 +27,6 @@ namespace eeGames.Widget
 
     public class Widget : MonoBehaviour
     {
-        public WidgetName Id;
     }
 
     public class WidgetManager : wSingleton<WidgetManager>
@@ -65,7 +64,6 @@ namespace eeGames.Widget
                 GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
                 go.transform.SetParent(transform, false);
                 w = go.GetComponent<Widget>();
-                w.Id = name;
                 made[name] = w;
             }
             stack.Remove(w);
