@@ -138,12 +138,8 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
@@ -279,7 +275,6 @@ namespace UnityEngine
     public static partial class Host
     {
         public static float frameTime = 1f / 30f;
-        public static readonly List<string> errors = new List<string>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -375,7 +370,6 @@ namespace UnityEngine
             coroutines.Clear();
             toDestroy.Clear();
             pendingAwake.Clear();
-            errors.Clear();
             pendingLoad = null;
             Physics.Reset();
             Input.Reset();
@@ -459,9 +453,7 @@ namespace UnityEngine
 
         static void Report(Exception e, string where)
         {
-            string line = e.GetType().Name + ": " + e.Message + " (in " + where + ")";
-            errors.Add(line);
-            Debug.LogError(line);
+            Debug.LogError(e.GetType().Name + ": " + e.Message + " (in " + where + ")");
         }
 
         internal static void Destroy(Object obj)
