@@ -287,8 +287,15 @@ public class MachineTests
         Light("Doll6", "Doll7");
         Catch(null);
         Assert.Equal(5, Play.User.nowlevel);
-        Assert.Equal("Summer Clip Summer", string.Join(" ", Regex.Matches(Play.Printed(), @"playlist (\w+)").Select(m => m.Groups[1].Value)));
+        Assert.Equal("Summer Clip Summer", Playlists());
+
+        // On the Cover: the book's page leaves Summer; the scene select opens on scene1's Spring.
+        Play.Start("Cover", () => PlayerPrefs.SetInt("isYouFirstTravalInTheWorld", 0));
+        Play.Do("wait 0.5", "click Book", "wait 0.5", "drag BookPages -300 0", "wait 1", "click Back", "click Play", "wait 1.5");
+        Assert.Equal("Cover Summer Spring", Playlists());
     }
+
+    static string Playlists() { return string.Join(" ", Regex.Matches(Play.Printed(), @"playlist (\w+)").Select(m => m.Groups[1].Value)); }
 
     [Fact]
     public void DirCtrl_MapsTheThreeLayoutsAndReturnCtrlInvertsThem()

@@ -61,10 +61,15 @@ namespace eeGames.Widget
                     Debug.LogError("No widget prefab at Widgets/" + name);
                     return null;
                 }
-                GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
-                go.transform.SetParent(transform, false);
-                w = go.GetComponent<Widget>();
-                made[name] = w;
+                // Made inside one build, so that it wakes (Awake, OnEnable) already on top.
+                w = Host.Build(() =>
+                {
+                    GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+                    go.transform.SetParent(transform, false);
+                    made[name] = go.GetComponent<Widget>();
+                    stack.Add(made[name]);
+                    return made[name];
+                });
             }
             stack.Remove(w);
             stack.Add(w);
