@@ -169,7 +169,9 @@ public static class Commands
                 ContextMenu menu = mi.GetCustomAttribute<ContextMenu>();
                 if (menu != null && menu.menuItem == item)
                 {
-                    mi.Invoke(m, null);
+                    // As in Unity's editor, an item that throws is logged and changes nothing more.
+                    try { mi.Invoke(m, null); }
+                    catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (in " + item + ")"); }
                     Host.Frame();
                     return;
                 }

@@ -294,7 +294,7 @@ public static class Scenes
 
         // Level 1's placed dolls: two of each needed doll and one more.
         Transform dolls = T(Obj("Doll", machine.transform));
-        string[] placed = { "Doll1", "Doll1", "Doll2", "Doll2", "Doll3" };
+        string[] placed = { "Doll0", "Doll0", "Doll1", "Doll1", "Doll2" };
         Vector3[] at = { new Vector3(9, -1, 8), new Vector3(-3, -1, 0), new Vector3(3, -1, 8), new Vector3(-9, -1, -8), new Vector3(3, -1, 0) };
         for (int i = 0; i < placed.Length; i++)
         {

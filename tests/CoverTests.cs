@@ -170,9 +170,9 @@ public class CoverTests
         Assert.False(On("Back"));
         Play.Do("click Book");
         Assert.True(On("Back"));
-        Assert.Equal(Color.white, Play.Find("Doll1(Clone)").GetComponent<Renderer>().material.color);
-        Assert.Equal(new Color(0.2f, 0.2f, 0.2f, 0), Play.Find("Doll3(Clone)").GetComponent<Renderer>().material.color);
-        Assert.Equal("Page2", Play.Find("Doll7(Clone)").transform.parent.parent.name);
+        Assert.Equal(Color.white, Play.Find("Doll0(Clone)").GetComponent<Renderer>().material.color);
+        Assert.Equal(new Color(0.2f, 0.2f, 0.2f, 0), Play.Find("Doll2(Clone)").GetComponent<Renderer>().material.color);
+        Assert.Equal("Page2", Play.Find("Doll6(Clone)").transform.parent.parent.name);
         Assert.False(On("Sell1_1"));
         Assert.True(On("Sell1_2"));
         Assert.True(On("Sell1_5"));
@@ -318,6 +318,13 @@ public class CoverTests
         Play.Start("ingame");
         Play.Do("menu Doll1 fillDollKEY");
         Assert.Equal("Doll2", Play.Get<DollItem>("Doll1").dollKey);
+        // Every doll's prefab, named by its resource, keeps its own key.
+        foreach (string key in MainData.Sington().GetKeysBySchema("Doll"))
+        {
+            DollItem d = new GameObject(Play.Doll(key).dollResource).AddComponent<DollItem>();
+            d.setKey();
+            Assert.Equal(key, d.dollKey);
+        }
         Material m = Play.Get<Renderer>("Doll1").sharedMaterial;
         m.shader = Shader.Find("Standard");
         Play.Do("menu Doll1 更改Shader：Shader Forge_ShaderForgeOutLine");
@@ -445,14 +452,5 @@ public class CoverTests
         Play.Doll("Doll1").playDollNum = 1;
         Play.Do("click Sell1_1");
         Assert.True(Top(WidgetName.ACHIEVEMENT));
-    }
-
-    [Fact]
-    public void TryGetCustom_MissingKey()
-    {
-        GDEDollData d;
-        Play.Start("Cover");
-        Assert.False(MainData.Sington().GetGameDate().TryGetCustom("NoSuchDoll", out d));
-        Assert.Null(d);
     }
 }

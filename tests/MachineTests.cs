@@ -137,7 +137,7 @@ public class MachineTests
     {
         Ready();
         GameObject doll = M.currentDollList[2];
-        Play.Do("click Start", "wait 1", "tap Doll2", "wait 1");
+        Play.Do("click Start", "wait 1", "tap Doll1", "wait 1");
         Assert.Equal(0.02f, doll.GetComponent<Renderer>().material.GetFloat("_OutlineWidth"));
         Assert.InRange(Claw.x, 4, 6);
         Assert.Equal(10, Claw.z, 3);
@@ -153,7 +153,7 @@ public class MachineTests
     {
         Ready();
         Play.Printed();
-        Catch("Doll1");
+        Catch("Doll0");
         Assert.Contains("[audio] playlist Clip", Play.Printed());
         Assert.Equal(1, Play.Find("DollPoint").transform.childCount);
         Assert.True(Shown("FirstMark") && Shown("Star1") && !Shown("Star2"));
@@ -171,7 +171,7 @@ public class MachineTests
     {
         Ready(() => Play.Doll("Doll2").playDollNum = 1);
         Light("Doll1");
-        Catch("Doll2");
+        Catch("Doll1");
         Assert.Equal("8", Play.Get<Text>("BtnText").text);
         Play.Printed();
         Play.Do("click Sell", "wait 0.2");
@@ -204,7 +204,7 @@ public class MachineTests
     {
         Ready();
         Light("Doll2");
-        Catch("Doll1");
+        Catch("Doll0");
         Play.Printed();
         Play.Do("key Escape", "wait 0.1");
         Assert.Equal("+ 10coins", M.rewardCountText.text);
@@ -333,15 +333,15 @@ public class MachineTests
     public void Catch_DropHeight_HighestDoll_YMax_InnerBox()
     {
         Ready();
-        Play.Find("Doll2").transform.position = new Vector3(9, 0.5f, 8);
-        Assert.Equal(8f, DropOver("Doll1"), 3);
+        Play.Find("Doll1").transform.position = new Vector3(9, 0.5f, 8);
+        Assert.Equal(8f, DropOver("Doll0"), 3);
         Ready();
         Assert.Equal(M.yMax, DropOver(null), 3);
         Play.Do("wait 25");
         Assert.Equal(0, M.step);
         Assert.True(Shown("Start"));
         Ready();
-        Assert.Equal(M.insideyMax, DropOver("Doll3"), 3);
+        Assert.Equal(M.insideyMax, DropOver("Doll2"), 3);
     }
 
     static int MoneyAfterEmptyCatch(Action setup, params string[] lit)
@@ -412,10 +412,10 @@ public class MachineTests
     public void Sell_OnlyAboveOneDoll()
     {
         Ready();
-        Catch("Doll1");
+        Catch("Doll0");
         Assert.False(Shown("Sell"));
         Play.Do("key Escape");
-        Catch("Doll1");
+        Catch("Doll0");
         Assert.Equal(2, Play.Doll("Doll1").playDollNum);
         Assert.Equal("5", Play.Get<Text>("BtnText").text);
         Play.Do("click Sell", "click Sell", "wait 0.2");
