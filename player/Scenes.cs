@@ -309,6 +309,11 @@ public static class Scenes
         main.dropDetect = chute.AddComponent<DropDetect>();
         Col(chute, Vector3.zero, new Vector3(4, 2, 4), true);
 
+        // The floor under the dolls (y -1), open over the chute (x 10..14, z -14..-10): square
+        // tiles, as the stand-in's boxes keep their size when the machine turns.
+        foreach ((float x, float z, float side) in new[] { (0f, 8f, 36f), (-4f, -24f, 28f), (-2f, -30f, 32f), (32f, 0f, 36f) })
+            Col(Obj("Floor", machine.transform, x, -2.5f, z), Vector3.zero, new Vector3(side, 2, side), false);
+
         // The screen.
         Transform canvas = T(Ui("Canvas", null));
         main.dollsImgParent = T(Ui("LevelBar", canvas, 0, 340));

@@ -167,6 +167,21 @@ public class MachineTests
     }
 
     [Fact]
+    public void Catch_SlippedDollRestsOnTheFloor_CaughtOnTheNextTry()
+    {
+        Ready();
+        M.loosenChance = 1;
+        GameObject doll = Play.Find("Doll0");
+        Catch("Doll0");
+        Assert.Equal(new Vector3(9, -1, 8), doll.transform.position);
+        Assert.True(doll.activeSelf && Shown("Start"));
+        M.loosenChance = 0;
+        Catch("Doll0");
+        Assert.False(doll.activeSelf);
+        Assert.Equal(1, Play.Doll("Doll1").playDollNum);
+    }
+
+    [Fact]
     public void Job18_SellACatch()
     {
         Ready(() => Play.Doll("Doll2").playDollNum = 1);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): colliders as axis-aligned boxes with trigger
-// enter/exit, gravity for rigidbodies (no collisions), and the camera's screen mapping.
+// enter/exit, gravity for rigidbodies that stop on static colliders (no other collisions), and
+// the camera's screen mapping.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,6 +21,9 @@ namespace UnityEngine
                 && Mathf.Abs(a.y - b.y) * 2 <= Mathf.Abs(sa.y) + Mathf.Abs(sb.y)
                 && Mathf.Abs(a.z - b.z) * 2 <= Mathf.Abs(sa.z) + Mathf.Abs(sb.z);
         }
+
+        // The height of the box's top (side 1) or bottom (side -1).
+        internal float Y(float side) { return transform.TransformPoint(center).y + side * Mathf.Abs(size.y * transform.lossyScale.y) / 2; }
     }
     public partial class BoxCollider : Collider { }
     public partial class MeshCollider : Collider { }
@@ -48,11 +52,21 @@ namespace UnityEngine
         internal static void Simulate()
         {
             GameObject[] live = Host.objects.Where(g => g.activeInHierarchy).ToArray();
+            Collider[] statics = live.Where(g => g.GetComponent<Rigidbody>() == null).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && !c.isTrigger).ToArray();
             foreach (Rigidbody body in live.SelectMany(g => g.GetComponents<Rigidbody>()))
             {
                 if (!body.useGravity || body.isKinematic) { body.velocity = Vector3.zero; continue; }
                 body.velocity += gravity * Time.deltaTime;
                 body.transform.position += body.velocity * Time.deltaTime;
+                // A falling body that meets a static collider stops on top of it.
+                foreach (Collider own in body.gameObject.GetComponents<Collider>().Where(c => c.enabled))
+                {
+                    foreach (Collider floor in statics.Where(own.Overlaps))
+                    {
+                        body.transform.position += Vector3.up * (floor.Y(1) - own.Y(-1));
+                        body.velocity = Vector3.zero;
+                    }
+                }
             }
             Collider[] colliders = live.SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
