@@ -15,6 +15,7 @@ public class MachineTests
     static bool Shown(string name) { return Play.Find(name) != null; }
     static string Keys() { return string.Join(" ", M.currentDollList.Select(d => d.GetComponent<DollItem>().dollKey)); }
     static string Bar() { return string.Join(" ", M.currentLevelShowList.Select(l => l.img.sprite.name + (l.img.color.Equals(Color.white) ? "+" : "-"))); }
+    static string Playlists() { return string.Join(" ", Regex.Matches(Play.Printed(), @"playlist (\w+)").Select(m => m.Groups[1].Value)); }
     static string Popup() { GameObject m = Play.Find("Message"); return m == null ? null : m.GetComponent<Text>().text; }
     static Action Level(int n) { return () => Play.User.nowlevel = n; }
 
@@ -309,8 +310,6 @@ public class MachineTests
         Play.Do("wait 0.5", "click Book", "wait 0.5", "drag BookPages -300 0", "wait 1", "click Back", "click Play", "wait 1.5");
         Assert.Equal("Cover Summer Spring", Playlists());
     }
-
-    static string Playlists() { return string.Join(" ", Regex.Matches(Play.Printed(), @"playlist (\w+)").Select(m => m.Groups[1].Value)); }
 
     [Fact]
     public void DirCtrl_MapsTheThreeLayoutsAndReturnCtrlInvertsThem()
