@@ -55,7 +55,7 @@ public class TestMOve : MonoBehaviour
             {
                 _moveDistance += new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0).magnitude;
 
-                selfTransform.Translate(new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0));
+                selfTransform.Translate(new Vector3(Time.deltaTime * (offsetX > 0 ? 1 : -1), 0, 0), Space.World);
 
                 yield return null;
             }
@@ -67,7 +67,7 @@ public class TestMOve : MonoBehaviour
             {
                 _moveDistance += new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)).magnitude;
 
-                selfTransform.Translate(new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)));
+                selfTransform.Translate(new Vector3(0, 0, Time.deltaTime * (offsetZ > 0 ? 1 : -1)), Space.World);
 
                 yield return null;
             }
@@ -78,11 +78,10 @@ public class TestMOve : MonoBehaviour
 
             while (_moveDistance <= Mathf.Abs(offsetZ))
             {
-                // In this branch the local forward and right axes are used, and the count grows by
-                // deltaTime per frame.
+                // In this branch the count grows by deltaTime per frame.
                 _moveDistance += (selfTransform.forward.magnitude) * Time.deltaTime;
 
-                selfTransform.Translate(selfTransform.forward * Time.deltaTime * (offsetZ > 0 ? 1 : -1));
+                selfTransform.Translate(Vector3.forward * Time.deltaTime * (offsetZ > 0 ? 1 : -1), Space.World);
 
                 yield return null;
             }
@@ -94,7 +93,7 @@ public class TestMOve : MonoBehaviour
             {
                 _moveDistance += (selfTransform.right.magnitude) * Time.deltaTime;
 
-                selfTransform.Translate(selfTransform.right * Time.deltaTime * (offsetX > 0 ? 1 : -1));
+                selfTransform.Translate(Vector3.right * Time.deltaTime * (offsetX > 0 ? 1 : -1), Space.World);
 
                 yield return null;
             }

@@ -349,6 +349,18 @@ public class CoverTests
         Play.Do("wait 6");
         Assert.Equal(target.z, t.position.z, 0.05);
         Assert.Equal(target.x + Time.time - start, t.position.x, 0.1);
+
+        // Turned, with the slide off: either axis order ends on the target.
+        TestMOve m = Play.Get<TestMOve>("TestMOve");
+        m.enabled = false;
+        t.rotation = Quaternion.Euler(0, 90, 0);
+        foreach (bool xFirst in new[] { true, false })
+        {
+            t.position = from;
+            m.StartCoroutine((System.Collections.IEnumerator)typeof(TestMOve).GetMethod("moveTwoSingleDirection", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(m, new object[] { m.target, t, xFirst }));
+            Play.Do("wait 6");
+            Assert.True((target - t.position).magnitude < 0.1f, xFirst + " " + t.position);
+        }
     }
 
     [Fact]

@@ -64,8 +64,11 @@ namespace UnityEngine
 
         // In the object's own axes, as Unity's default Space.Self.
         public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : rotation * translation; }
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
     }
+
+    public enum Space { World, Self }
 
     public partial class RectTransform : Transform
     {
