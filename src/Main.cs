@@ -430,6 +430,8 @@ public class Main : MonoBehaviour
             look.y -= 2f;
             iTween.LookTo(Camera.main.gameObject, look, 2);
 
+            // A new grab holds nothing until step 3 finds a body on the claw.
+            nowJiaRigidbody = null;
             step = 1;
 
             BGMStayCtrl.changeBGM(clipBgMicName);

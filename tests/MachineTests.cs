@@ -177,6 +177,8 @@ public class MachineTests
         Assert.Equal(new Vector3(9, -1, 8), doll.transform.position);
         Assert.True(doll.activeSelf && Shown("Start"));
         M.loosenChance = 0;
+        Catch(null);
+        Assert.Equal(new Vector3(9, -1, 8), doll.transform.position);
         Catch("Doll0");
         Assert.False(doll.activeSelf);
         Assert.Equal(1, Play.Doll("Doll1").playDollNum);
