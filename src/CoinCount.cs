@@ -18,7 +18,7 @@ public class CoinCount : MonoBehaviour {
 	/// add methods is read by whichever instance sees the change first.
 	/// </summary>
 	int oldCount;
-	static int nowCount;
+	int nowCount;
 	public Text moneyTex;
 	public AddMoneyAniItem addMoneyItem;
 	public AddMoneyAniItem addMonetItemRecovery;

@@ -296,6 +296,15 @@ public class MachineTests
         Assert.Equal(30, Money);
         Play.Do("wait 2");
         Assert.Equal(40, Money);
+
+        // A second counter on the screen rolls to the new amount too.
+        Text second = new GameObject("Second").AddComponent<Text>();
+        second.gameObject.AddComponent<CoinCount>().moneyTex = second;
+        Play.Do("wait 0.1");
+        CoinCount.addCoinSingle(5);
+        Play.Do("wait 1.5");
+        Assert.Equal("45", Play.Get<Text>("Money").text);
+        Assert.Equal("45", second.text);
     }
 
     [Fact]
