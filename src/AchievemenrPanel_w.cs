@@ -79,7 +79,7 @@ public class AchievemenrPanel_w : Widget
         {
             GDEDollData _dollData = new GDEDollData();
 
-            MainData.Sington().GetGameDate().TryGetCustom(str, out _dollData);
+            MainData.Sington().GetGameData().TryGetCustom(str, out _dollData);
 
             _dollList.Add(_dollData);
         }

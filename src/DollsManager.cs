@@ -30,7 +30,7 @@ public class DollsManager
         currentLevelNeedDollList.Clear();
         foreach (string key in data.GetKeysBySchema("Doll"))
         {
-            GDEDollData doll = (GDEDollData)data.GetGameDate()[key];
+            GDEDollData doll = (GDEDollData)data.GetGameData()[key];
             if (doll.belongScene == data.GetUserData().nowScene)
             {
                 currentSceneDollList.Add(doll);
@@ -39,7 +39,7 @@ public class DollsManager
         foreach (string key in data.GetNowLevelData(data.GetUserData().nowlevel).needDolls)
         {
             GDEDollData doll;
-            if (data.GetGameDate().TryGetCustom(key, out doll))
+            if (data.GetGameData().TryGetCustom(key, out doll))
             {
                 currentLevelNeedDollList.Add(doll);
             }

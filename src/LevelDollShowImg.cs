@@ -19,7 +19,7 @@ public class LevelDollShowImg : MonoBehaviour
             img = GetComponent<Image>();
         }
         GDEDollData doll;
-        if (MainData.Sington().GetGameDate().TryGetCustom(dollKey, out doll))
+        if (MainData.Sington().GetGameData().TryGetCustom(dollKey, out doll))
         {
             img.sprite = Resources.Load<Sprite>("DollIMG/" + doll.iconResouceBig);
         }

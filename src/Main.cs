@@ -127,7 +127,7 @@ public class Main : MonoBehaviour
     void initBGTex()
     {
         GameDataEditor.GDESceneDataData lSceneEditorData = new GameDataEditor.GDESceneDataData();
-        GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameDate(), MainData.Sington().GetUserData().nowScene, out lSceneEditorData);
+        GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameData(), MainData.Sington().GetUserData().nowScene, out lSceneEditorData);
         if (mathineBgRender)
         {
             mathineBgRender.sharedMaterial.SetTexture("_MainTex", Resources.Load<Texture>("Icon/" + lSceneEditorData.viewImage));
@@ -723,7 +723,7 @@ public class Main : MonoBehaviour
                     // be sold.
                     dropDollData = new GameDataEditor.GDEDollData();
                     string dollKey = dollgo.GetComponent<DollItem>().dollKey;
-                    GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameDate()
+                    GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameData()
                     , dollKey, out dropDollData);
                     dropDollData.playDollNum++;
                     if (dropDollData.playDollNum > 1)

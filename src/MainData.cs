@@ -53,7 +53,7 @@ public class MainData
         return userData;
     }
 
-    public Dictionary<string, object> GetGameDate()
+    public Dictionary<string, object> GetGameData()
     {
         return gameData;
     }

@@ -15,7 +15,7 @@ public class SceneItem : MonoBehaviour
         int index = 0;
         foreach (string key in MainData.Sington().GetKeysBySchema("LevelData"))
         {
-            GDELevelDataData level = (GDELevelDataData)MainData.Sington().GetGameDate()[key];
+            GDELevelDataData level = (GDELevelDataData)MainData.Sington().GetGameData()[key];
             if (level.belongscene == sceneKey && index < levelIcons.Count)
             {
                 levelIcons[index].LoadData(level);

@@ -61,7 +61,7 @@ public class SelectType1 : PageSelect,IPointerDownHandler ,IPointerUpHandler,IDr
         foreach(string str in list)
         {
             var sceneData = new GDESceneDataData();
-            MainData.Sington().GetGameDate().TryGetCustom(str, out sceneData);
+            MainData.Sington().GetGameData().TryGetCustom(str, out sceneData);
             if(sceneData.isunlcok)
             {
                 MainData.Sington().GetUserData().nowScene = sceneData.Key;

@@ -36,7 +36,7 @@ public class SellDollItem : MonoBehaviour
     {
 
         dollData = new GDEDollData();
-        MainData.Sington().GetGameDate().TryGetCustom(dollKey, out dollData);
+        MainData.Sington().GetGameData().TryGetCustom(dollKey, out dollData);
         Debug.Log("Selling" + dollData.Key);
         // The last copy cannot be sold; only the doll count above one is offered for sale.
         if(dollData.playDollNum >1 )

@@ -26,7 +26,7 @@ public class _LevelIcon : MonoBehaviour {
     public void LoadData(string key)
     {
         // When the key is missing, data is whatever TryGetCustom leaves, and freshLevel reads it.
-        MainData.Sington().GetGameDate().TryGetCustom(key , out data);
+        MainData.Sington().GetGameData().TryGetCustom(key , out data);
         freshLevel();
     }
 
@@ -73,7 +73,7 @@ public class _LevelIcon : MonoBehaviour {
     public void OnClick()
     {
         var sceData = new GDESceneDataData();
-        MainData.Sington().GetGameDate().TryGetCustom(data.belongscene, out sceData);
+        MainData.Sington().GetGameData().TryGetCustom(data.belongscene, out sceData);
 
         // A level opens only when both the level and the scene it belongs to are unlocked.
         if (!islock && sceData.isunlcok)

@@ -14,7 +14,7 @@ public class CoverTests
     static bool On(string name) { return Play.Find(name) != null; }
     static string Txt(string name) { return Play.Get<Text>(name).text; }
     static string Sp(string name) { return Play.Get<Image>(name).sprite.name; }
-    static T Rec<T>(string key) { return (T)MainData.Sington().GetGameDate()[key]; }
+    static T Rec<T>(string key) { return (T)MainData.Sington().GetGameData()[key]; }
     static int Lines(string part) { return Play.Printed().Split('\n').Count(l => l.Contains(part)); }
     static bool Top(WidgetName n) { return W.GetTopWidget() == W.GetWidget(n); }
     static SelectType1 Pager { get { return Play.Get<SelectType1>(Sel); } }

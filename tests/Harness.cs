@@ -70,5 +70,5 @@ public static class Play
     public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
     public static T One<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
     public static UserData User { get { return MainData.Sington().GetUserData(); } }
-    public static GameDataEditor.GDEDollData Doll(string key) { return (GameDataEditor.GDEDollData)MainData.Sington().GetGameDate()[key]; }
+    public static GameDataEditor.GDEDollData Doll(string key) { return (GameDataEditor.GDEDollData)MainData.Sington().GetGameData()[key]; }
 }
