@@ -61,9 +61,9 @@ public class AchievemenrPanel_w : Widget
         // Clones made by an earlier run are destroyed before the dolls are rebuilt.
         if (currentShowList.Count > 0)
         {
-            foreach (GameObject _DL in currentShowList)
+            foreach (GameObject _shownDoll in currentShowList)
             {
-                Destroy(_DL);
+                Destroy(_shownDoll);
             }
 
             currentShowList.Clear();

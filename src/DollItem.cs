@@ -57,7 +57,7 @@ public class DollItem : MonoBehaviour {
         setSelect(false);
     }
     [ContextMenu("更改Shader：Shader Forge_ShaderForgeOutLine")]
-    public void chanheShader()
+    public void changeShader()
     {
         // sharedMaterial changes the asset itself, so every object that uses it is affected.
         nowPair.normalMaterial = GetComponent<Renderer>().sharedMaterial;

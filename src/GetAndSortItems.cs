@@ -32,7 +32,7 @@ public class GetAndSortItems : MonoBehaviour
     {
         // Keeps existing indices and only numbers newly found items. Destroyed entries are dropped
         // first, then later items with an already used index, so each index appears once.
-        List<int> _indexs = new List<int>();
+        List<int> _indexes = new List<int>();
 
         //去除null
         //判断重复
@@ -46,9 +46,9 @@ public class GetAndSortItems : MonoBehaviour
                 _removes.Add(testLists[i]);
             }
         }
-        foreach (TestStaticValue _rMV in _removes)
+        foreach (TestStaticValue _remove in _removes)
         {
-            testLists.Remove(_rMV);
+            testLists.Remove(_remove);
         }
 
 
@@ -58,18 +58,18 @@ public class GetAndSortItems : MonoBehaviour
 
         for (int i = 0; i < testLists.Count; i++)
         {
-            if (_indexs.Contains(testLists[i].inndex))
+            if (_indexes.Contains(testLists[i].inndex))
             {
                 _removes2.Add(testLists[i]);
             }
             else
             {
-                _indexs.Add(testLists[i].inndex);
+                _indexes.Add(testLists[i].inndex);
             }
         }
-        foreach (TestStaticValue _rMV in _removes2)
+        foreach (TestStaticValue _remove in _removes2)
         {
-            testLists.Remove(_rMV);
+            testLists.Remove(_remove);
         }
 
 
@@ -86,12 +86,12 @@ public class GetAndSortItems : MonoBehaviour
 
 
                 // Finds the smallest unused index, e.g. with 0, 1 and 3 in use, a new item gets 2.
-                for (; _indexs.Contains(_newInt); _newInt++)
+                for (; _indexes.Contains(_newInt); _newInt++)
                 {
 
                 }
 
-                _indexs.Add(_newInt);
+                _indexes.Add(_newInt);
 
                 temps[i].inndex = _newInt;
 

@@ -54,7 +54,7 @@ public class GuideShow : MonoBehaviour
     public void playPointerGuide()
     {
         show(pointerGuide);
-        FindObjectOfType<Main>().setdollImgbIGShowed();
+        FindObjectOfType<Main>().setDollImgBigShowed();
     }
 
     public void playCatchGuide()

@@ -99,7 +99,7 @@ public class Main : MonoBehaviour
 
     public static bool isDirectlyCtrl = true;
     GameDataEditor.GDEDollData dropDollData;
-    Vector2 rotaionMouseLimit = new Vector2(9.3f, 15);
+    Vector2 rotationMouseLimit = new Vector2(9.3f, 15);
     GameObject moveTargetPoint;
     Vector3 pickPos;
     public float currentMousePositionHeight;
@@ -204,7 +204,7 @@ public class Main : MonoBehaviour
         PlayerPrefs.SetInt("isYouFirstTravalInTheWorld", 0);
         ctrlUI.SetActive(false);
         jiaButton.onClick.AddListener(OnJia);
-        guideJiaButton.onClick.AddListener(onGuideJIa);
+        guideJiaButton.onClick.AddListener(onGuideJia);
         startButton.onClick.AddListener(OnStart);
         guideStartBUtton.onClick.AddListener(OnGuideStart);
         refreshButton.onClick.AddListener(OnRefresh);
@@ -285,7 +285,7 @@ public class Main : MonoBehaviour
         FreshClipDoll(dollCreateNum);
     }
 
-    void addAffterCatcher()
+    void addAfterCatcher()
     {
         if (currentDollList.Count > dollCreateNum)
         {
@@ -393,7 +393,7 @@ public class Main : MonoBehaviour
             nowGameState = GameState.WAITCION;
         }
     }
-    void onGuideJIa()
+    void onGuideJia()
     {
         OnJia();
         NotificationCenter.DefaultCenter.PostNotification(this, "hideShowGuide");
@@ -743,7 +743,7 @@ public class Main : MonoBehaviour
                     Destroy(dollgo);
                     // Refill runs after the caught doll is removed from currentDollList, so the
                     // machine tops back up to dollCreateNum.
-                    addAffterCatcher();
+                    addAfterCatcher();
                     showDoll.ShowDoll(dropDollData.dollResource, isFirst, dropDollData.starNum);
 
                     if (DollsManager.Sington().currentLevelGotDollList.Count > 0)
@@ -870,13 +870,13 @@ public class Main : MonoBehaviour
             clipCtrl.transform.localPosition = tempPos;
         }
     }
-    void FreezeDolls(bool isfreez)
+    void FreezeDolls(bool isFreeze)
     {
         foreach (GameObject item in currentDollList)
         {
             if (item && item.GetComponent<Rigidbody>())
             {
-                item.GetComponent<Rigidbody>().constraints = isfreez ? RigidbodyConstraints.FreezeAll : RigidbodyConstraints.None;
+                item.GetComponent<Rigidbody>().constraints = isFreeze ? RigidbodyConstraints.FreezeAll : RigidbodyConstraints.None;
             }
         }
     }
@@ -898,8 +898,8 @@ public class Main : MonoBehaviour
             if (!freezeRotate)
             {
                 currentMousePositionHeight = camera.ScreenToWorldPoint(Input.mousePosition).y;
-                if (currentMousePositionHeight > rotaionMouseLimit.x &&
-                    currentMousePositionHeight < rotaionMouseLimit.y)
+                if (currentMousePositionHeight > rotationMouseLimit.x &&
+                    currentMousePositionHeight < rotationMouseLimit.y)
                 {
                     isRotate = true;
                     savePoint = camera.ScreenToWorldPoint(Input.mousePosition);
@@ -999,7 +999,7 @@ public class Main : MonoBehaviour
                     playPointerGuide = true;
                     canvasGuide.GetComponent<GuideShow>().playPointerGuide();
                 }
-                if (canvasGuide.activeInHierarchy && !playCatchGuide && playPointerGuide && GuideShow.isCatchGuide && dollImgbIGShowed)
+                if (canvasGuide.activeInHierarchy && !playCatchGuide && playPointerGuide && GuideShow.isCatchGuide && dollImgBigShowed)
                 {
                     playCatchGuide = true;
                     canvasGuide.GetComponent<GuideShow>().playCatchGuide();
@@ -1025,10 +1025,10 @@ public class Main : MonoBehaviour
         }
 
     }
-    bool dollImgbIGShowed = false;
-    public void setdollImgbIGShowed()
+    bool dollImgBigShowed = false;
+    public void setDollImgBigShowed()
     {
-        dollImgbIGShowed = true;
+        dollImgBigShowed = true;
         GuideShow.isCatchGuide = false;
     }
     [ContextMenu("加1000")]
