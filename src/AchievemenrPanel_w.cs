@@ -77,7 +77,7 @@ public class AchievemenrPanel_w : Widget
 
         foreach (string str in _dollKeys)
         {
-            GDEDollData _dollData = new GDEDollData();
+            GDEDollData _dollData;
 
             MainData.Sington().GetGameData().TryGetCustom(str, out _dollData);
 

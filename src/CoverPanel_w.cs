@@ -28,10 +28,10 @@ public class CoverPanel_w : Widget
 
         // The scene select widget is pushed after a one-second delay, which lets the "onPlay"
         // tween play first.
-        DOVirtual.DelayedCall(1,new TweenCallback(() =>
+        DOVirtual.DelayedCall(1,() =>
         {
             wSingleton<WidgetManager>.Instance.Push(WidgetName.SCENESELECT, true, false, false, false);
-        }), true
+        }, true
         );
 
         // The key defaults to 1, so a player with no saved value goes straight into "ingame".

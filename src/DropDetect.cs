@@ -20,8 +20,7 @@ public class DropDetect : MonoBehaviour {
     void OnTriggerEnter(Collider collision)
     {
         Debug.Log("haha");
-            List<GameObject> dolls1=GameObject.FindObjectOfType<Main>().currentDollList;
-            foreach (GameObject g in dolls1)
+            foreach (GameObject g in GameObject.FindObjectOfType<Main>().currentDollList)
             {
                 if (g == collision.gameObject)
                 {

@@ -126,7 +126,7 @@ public class Main : MonoBehaviour
 
     void initBGTex()
     {
-        GameDataEditor.GDESceneDataData lSceneEditorData = new GameDataEditor.GDESceneDataData();
+        GameDataEditor.GDESceneDataData lSceneEditorData;
         GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameData(), MainData.Sington().GetUserData().nowScene, out lSceneEditorData);
         if (mathineBgRender)
         {
@@ -140,7 +140,7 @@ public class Main : MonoBehaviour
     public void initDollImg()
     {
         currentLevelShowList.Clear();
-        LevelDollShowImg dollItem = new LevelDollShowImg();
+        LevelDollShowImg dollItem;
         foreach (GameDataEditor.GDEDollData item in DollsManager.Sington().currentLevelNeedDollList)
         {
 
@@ -313,7 +313,7 @@ public class Main : MonoBehaviour
         {
             for (int j = 0; j < DollsManager.Sington().currentLevelNeedDollList.Count; j++)
             {
-                GameObject obj = Instantiate((GameObject)Resources.Load("ClipDoll/" + DollsManager.Sington().currentLevelNeedDollList[j].dollResource)
+                GameObject obj = Instantiate(Resources.Load("ClipDoll/" + DollsManager.Sington().currentLevelNeedDollList[j].dollResource)
                     , listPoints[nowNum].transform.position, Quaternion.identity) as GameObject;
                 obj.transform.SetParent(GameObject.Find("Doll").transform);
 
@@ -343,7 +343,7 @@ public class Main : MonoBehaviour
             if (Random.Range(0f, 1f) < DollsManager.Sington().currentSceneDollList[randIndex].gernateRate &&
                 !neededDollKey.Contains(DollsManager.Sington().currentSceneDollList[randIndex].Key))
             {
-                GameObject obj = Instantiate((GameObject)Resources.Load("ClipDoll/" + DollsManager.Sington().currentSceneDollList[randIndex].dollResource)
+                GameObject obj = Instantiate(Resources.Load("ClipDoll/" + DollsManager.Sington().currentSceneDollList[randIndex].dollResource)
                 , listPoints[nowNum].transform.position, Quaternion.identity) as GameObject;
                 obj.transform.parent = GameObject.Find("Doll").transform;
 
@@ -718,10 +718,8 @@ public class Main : MonoBehaviour
                 {
                     GameObject dollgo = dropDetect.dolls[0];
 
-                    // The record from TryGetCustom replaces this fresh instance. playDollNum
-                    // counts how many of that doll the player owns, and only repeats above one can
-                    // be sold.
-                    dropDollData = new GameDataEditor.GDEDollData();
+                    // playDollNum counts how many of that doll the player owns, and only repeats
+                    // above one can be sold.
                     string dollKey = dollgo.GetComponent<DollItem>().dollKey;
                     GameDataEditor.DictionaryExtensions.TryGetCustom(MainData.Sington().GetGameData()
                     , dollKey, out dropDollData);

@@ -60,7 +60,7 @@ public class SelectType1 : PageSelect,IPointerDownHandler ,IPointerUpHandler,IDr
 
         foreach(string str in list)
         {
-            var sceneData = new GDESceneDataData();
+            GDESceneDataData sceneData;
             MainData.Sington().GetGameData().TryGetCustom(str, out sceneData);
             if(sceneData.isunlcok)
             {

@@ -35,7 +35,6 @@ public class SellDollItem : MonoBehaviour
     private void onSell()
     {
 
-        dollData = new GDEDollData();
         MainData.Sington().GetGameData().TryGetCustom(dollKey, out dollData);
         Debug.Log("Selling" + dollData.Key);
         // The last copy cannot be sold; only the doll count above one is offered for sale.
@@ -43,7 +42,7 @@ public class SellDollItem : MonoBehaviour
         {
             int _price = dollData.dollPrice;
 
-            Sprite _sp = (Sprite)Resources.Load<Sprite>("DollIMG/" + dollData.iconResouceBig);
+            Sprite _sp = Resources.Load<Sprite>("DollIMG/" + dollData.iconResouceBig);
             // The popup is given this object and the method name "sellYes".
             PopWIN_w.AddInfoDollSell(this.gameObject, "Do you wanna sell this Doll?", _price,_sp, "sellYes", false);
         }

@@ -13,7 +13,7 @@ public class ShowCube : MonoBehaviour {
 	void Update () {
 
         // Sign flips each frame, so drift stays tiny while movement keeps triggers firing.
-        transform.transform.Translate(new Vector3(dir * 0.0001f * Time.deltaTime, 0, 0));
+        transform.Translate(new Vector3(dir * 0.0001f * Time.deltaTime, 0, 0));
         dir = -dir;
 	}
 

@@ -42,7 +42,7 @@ public class _LevelIcon : MonoBehaviour {
 
         // The icon is loaded from Resources/levelIcon by the data's view name; SetNativeSize then
         // resizes the Image to fit the sprite.
-        showImg.sprite = (Sprite)Resources.Load<Sprite>("levelIcon/" + data.view);
+        showImg.sprite = Resources.Load<Sprite>("levelIcon/" + data.view);
         showImg.SetNativeSize();
 
         if (data.isunlcok)
@@ -72,7 +72,7 @@ public class _LevelIcon : MonoBehaviour {
 
     public void OnClick()
     {
-        var sceData = new GDESceneDataData();
+        GDESceneDataData sceData;
         MainData.Sington().GetGameData().TryGetCustom(data.belongscene, out sceData);
 
         // A level opens only when both the level and the scene it belongs to are unlocked.
