@@ -106,7 +106,7 @@ public class AchievemenrPanel_w : Widget
 
                         if (_dataTemp.playDollNum > 0)
                         {
-                            _dollObj.GetComponentInChildren<Renderer>().material.color = new Color(1, 1, 1, 1);
+                            _dollObj.GetComponentInChildren<Renderer>().material.color = Color.white;
                         }
                         else
                         {
@@ -139,7 +139,7 @@ public class AchievemenrPanel_w : Widget
 
                         if (_dataTemp.playDollNum > 0)
                         {
-                            _dollObj.GetComponentInChildren<Renderer>().material.color = new Color(1, 1, 1, 1);
+                            _dollObj.GetComponentInChildren<Renderer>().material.color = Color.white;
                         }
                         else
                         {

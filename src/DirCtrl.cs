@@ -17,7 +17,7 @@ public class DirCtrl : MonoBehaviour
     /// </summary>
     public int xdir;
     public int zdir;
-    Vector3 touchPoint = new Vector3(0, 0, 0);
+    Vector3 touchPoint = Vector3.zero;
     public Camera UIcamera;
 
     bool isTouch;

@@ -17,7 +17,7 @@ public class DropCoin : MonoBehaviour
     void Start()
     {
         start = false;
-        transform.localScale = new Vector3(0,0,0);
+        transform.localScale = Vector3.zero;
     }
 
     // Update is called once per frame
@@ -36,7 +36,7 @@ public class DropCoin : MonoBehaviour
     {
         start = true;
         UITween.ShowTween("insertCoin");
-        gameObject.transform.localScale = new Vector3(1, 1, 1);
+        gameObject.transform.localScale = Vector3.one;
         MasterAudio.PlaySound("CoinSound");
         // The delay runs on DOTween's clock, so the flag drops even if this component stops
         // updating.

@@ -44,7 +44,7 @@ public class Main : MonoBehaviour
     public float insideyMax = 5.7f;
     public float maxJiaAngle = 70f;
 
-    Vector3 savePoint = new Vector3(0, 0, 0);
+    Vector3 savePoint = Vector3.zero;
 
     public int dir = 5;
 
@@ -589,7 +589,7 @@ public class Main : MonoBehaviour
             // climb gives one chance, loosenChance, of the prize slipping during the carry.
             if (clipCtrl.transform.position.y >= 19f)
             {
-                iTween.RotateTo(this.gameObject, new Vector3(0, 0, 0), 2);
+                iTween.RotateTo(this.gameObject, Vector3.zero, 2);
                 currentAngle = 0f;
                 saveAngle = 0f;
                 clipCtrl.transform.position = new Vector3(clipCtrl.transform.position.x, 19f, clipCtrl.transform.position.z);

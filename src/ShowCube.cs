@@ -22,7 +22,7 @@ public class ShowCube : MonoBehaviour {
         {
             if (buttons[i] == other.gameObject) 
             {
-                other.gameObject.transform.localScale = new Vector3(1, 1, 1);
+                other.gameObject.transform.localScale = Vector3.one;
             }
         }
     }
@@ -33,7 +33,7 @@ public class ShowCube : MonoBehaviour {
             if (buttons[i] == other.gameObject) 
             {
                 // Zero scale hides it; only listed buttons change.
-                other.gameObject.transform.localScale = new Vector3(0, 0, 0);
+                other.gameObject.transform.localScale = Vector3.zero;
             }
         }
     }

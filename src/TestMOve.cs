@@ -21,7 +21,7 @@ public class TestMOve : MonoBehaviour
     void Update()
     {
         // Slides right at one unit per second in local space every frame.
-        self.Translate(new Vector3(Time.deltaTime * 1, 0, 0));
+        self.Translate(new Vector3(Time.deltaTime, 0, 0));
     }
 
 
@@ -43,9 +43,9 @@ public class TestMOve : MonoBehaviour
         Vector3 moveVec = targetTransform.position - selfTransform.position;
 
 
-        float offsetX = Vector3.Dot(moveVec, new Vector3(1, 0, 0));
+        float offsetX = Vector3.Dot(moveVec, Vector3.right);
 
-        float offsetZ = Vector3.Dot(moveVec, new Vector3(0, 0, 1));
+        float offsetZ = Vector3.Dot(moveVec, Vector3.forward);
 
         if (moveXFirst)
         {
