@@ -727,7 +727,7 @@ public class Main : MonoBehaviour
                     if (dropDollData.playDollNum > 1)
                     {
                         sellButton.gameObject.SetActive(true);
-                        sellButton.transform.GetComponentInChildren<BtnText>().endText.text = string.Empty + dropDollData.dollPrice;
+                        sellButton.transform.GetComponentInChildren<BtnText>().endText.text = dropDollData.dollPrice.ToString();
                     }
                     bool isFirst = false;
                     if (dropDollData.playDollNum == 1)

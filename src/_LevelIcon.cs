@@ -64,10 +64,10 @@ public class _LevelIcon : MonoBehaviour {
 
     public void setUnlock()
     {
-        levelText.text = string.Empty + level;
+        levelText.text = level.ToString();
         islock = false;
         showImg.gameObject.SetActive(true);
-        levelText.text = string.Empty + level;
+        levelText.text = level.ToString();
     }
 
     public void OnClick()
