@@ -378,7 +378,7 @@ public static class Scenes
         Extras();
     }
 
-    // Parts that no scene list names, for the jobs on scene parts and editor menu items; far from the machine.
+    // Parts that no scene list names: the decorations, test scripts and editor menu items; far from the machine.
     static void Extras()
     {
         Transform ex = T(Obj("Extras", null, 100, 0, 0));

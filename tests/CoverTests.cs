@@ -48,7 +48,7 @@ public class CoverTests
     static readonly string[] ToGame = { "Cover", "LoadingScene", "ingame" };
 
     [Fact]
-    public void Job01_Start()
+    public void Start_DateCheckKeepsLoadGameShown()
     {
         Play.Start(Scenes.First);
         Play.Do("wait 3");
@@ -58,7 +58,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job02_SceneChanges()
+    public void SceneChanges()
     {
         Play.Start("Cover");
         Loading.LoadScene("ingame");
@@ -82,7 +82,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job03_CoverOpens()
+    public void CoverOpens()
     {
         Play.Start("Cover");
         Play.Do("wait 1");
@@ -97,7 +97,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job04_DailyBonus()
+    public void DailyBonus()
     {
         Play.Start("Cover");
         Play.Do("wait 4.5");
@@ -115,7 +115,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job05_Play()
+    public void PlayButton()
     {
         Play.Start("Cover");
         Play.Do("wait 0.5", "click Play");
@@ -131,7 +131,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job06_ScenePages()
+    public void ScenePages()
     {
         Select();
         Play.Printed();
@@ -146,7 +146,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job07_LevelIcons()
+    public void LevelIcons()
     {
         Select(() => { Rec<GDELevelDataData>("Level2").isunlcok = true; Rec<GDELevelDataData>("Level4").isunlcok = true; });
         Assert.Equal("1", Txt("Level1"));
@@ -163,7 +163,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job08_Book()
+    public void AchievementBook()
     {
         Play.Start("Cover", () => { Play.Doll("Doll1").playDollNum = 1; Play.Doll("Doll2").playDollNum = 2; Play.Doll("Doll5").playDollNum = 2; });
         Play.Do("wait 0.5");
@@ -181,7 +181,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job09_SellFromBook()
+    public void SellFromBook()
     {
         Play.Start("Cover", () => Play.Doll("Doll2").playDollNum = 2);
         Play.Do("wait 0.5", "click Book", "click Sell1_2");
@@ -201,7 +201,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job10_SoundSettings()
+    public void SoundSettings()
     {
         Play.Start("Cover", () => PersistentAudioSettings.MusicVolume = 0);
         Play.Do("wait 0.5");
@@ -217,7 +217,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job11_ClawColours()
+    public void ClawColours()
     {
         Play.Start("Cover");
         Play.Do("wait 0.5");
@@ -233,7 +233,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job25_ClawParts()
+    public void ClawParts()
     {
         Play.Start("Cover");
         Jia jia = Play.Get<Jia>("Jia");
@@ -247,7 +247,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job26_Decorations()
+    public void Decorations()
     {
         Select();
         Assert.Equal(10 * Time.time, Play.Find("Decoration").transform.eulerAngles.y, 0.1);
@@ -277,7 +277,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job27_CameraAndLayers()
+    public void CameraAndLayers()
     {
         Play.Start("ingame", () => Screen.width = 600);
         Assert.Equal(0.6f, Camera.main.aspect);
@@ -290,7 +290,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job28_NumberedItems()
+    public void NumberedItems()
     {
         Play.Start("ingame");
         Play.Do("menu Item2 setatrue");
@@ -313,7 +313,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job29_DollSetUp()
+    public void DollSetUp()
     {
         Play.Start("ingame");
         Play.Do("menu Doll1 fillDollKEY");
@@ -334,7 +334,7 @@ public class CoverTests
     }
 
     [Fact]
-    public void Job30_TestMOve()
+    public void TestMOve_SlidesAndMovesToTarget()
     {
         Play.Start("ingame");
         Transform t = Play.Find("TestMOve").transform;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12-24 of shared/JOBS.md, played in the machine, then the rules they rest on.
+// Played in the machine, then the rules they rest on.
 public class MachineTests
 {
     static Main M { get { return Play.One<Main>(); } }
@@ -69,7 +69,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job12_LevelStart()
+    public void LevelStart()
     {
         Ready(() => MainData.jiaRootColor = Color.yellow);
         Assert.Equal("Doll1- Doll2-", Bar());
@@ -87,7 +87,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job13_InsertCoin()
+    public void InsertCoin()
     {
         Ready();
         Play.Printed();
@@ -103,7 +103,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job14_Joystick()
+    public void Joystick()
     {
         Ready();
         Play.Do("click Start", "wait 1");
@@ -115,7 +115,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job15_TurnTheMachine()
+    public void TurnTheMachine()
     {
         Ready(Level(2));
         Play.Do("swipe 200 300 240 300", "wait 1");
@@ -134,7 +134,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job16_TapADoll()
+    public void TapADoll()
     {
         Ready();
         GameObject doll = M.currentDollList[2];
@@ -150,7 +150,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job17_Catch()
+    public void CatchADoll()
     {
         Ready();
         Play.Printed();
@@ -185,7 +185,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job18_SellACatch()
+    public void SellACatch()
     {
         Ready(() => Play.Doll("Doll2").playDollNum = 1);
         Light("Doll1");
@@ -205,7 +205,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job19_Refresh()
+    public void Refresh()
     {
         Ready(Level(2));
         GameObject[] old = M.currentDollList.ToArray();
@@ -218,7 +218,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job20_LevelComplete()
+    public void LevelComplete()
     {
         Ready();
         Light("Doll2");
@@ -245,7 +245,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job21_Pause()
+    public void Pause()
     {
         Ready();
         Play.Do("click Start", "wait 1", "click Pause");
@@ -261,7 +261,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job22_Tutorial()
+    public void Tutorial()
     {
         Ready();
         Assert.True(Shown("RightGuide"));
@@ -282,7 +282,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job23_Coins()
+    public void Coins()
     {
         Ready(() => { Play.User.recoverCoinDuration = 5; Play.User.recoverCoinCount = 10; });
         Play.Do("wait 5");
@@ -308,7 +308,7 @@ public class MachineTests
     }
 
     [Fact]
-    public void Job24_Music()
+    public void Music()
     {
         Ready(() => { Play.User.nowScene = "scene2"; Play.User.nowlevel = 4; });
         Light("Doll6", "Doll7");
